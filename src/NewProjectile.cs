@@ -25,6 +25,13 @@ public class NewProjectile : MonoBehaviour
         
     }
 
+    // Once the projectile is gone, on any of its paths, its player can shoot again.
+    void OnDestroy(){
+        if(player != null){
+            player.GetComponent<Player>().isAbleToShoot = true;
+        }
+    }
+
     //Collision/Bounce logic for projectile.
     //These if statements determine the direction of the projectile.
     private void OnCollisionEnter2D(Collision2D collision)
