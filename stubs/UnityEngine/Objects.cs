@@ -181,6 +181,7 @@ namespace UnityEngine
         /// <summary>One frame of 0.02 s, in the engine's order.</summary>
         public static void Frame()
         {
+            frame++;
             SceneManager.LoadPending();
             foreach (var c in Live()) if (!c.started) { Awake(c); c.started = true; Call(c, "Start", Any); }
             foreach (var c in Live()) Call(c, "FixedUpdate", Any);
@@ -192,7 +193,6 @@ namespace UnityEngine
                 if (d.time <= Time.time + 1e-4f && destroys.Remove(d)) Remove(d.obj);
             Input.pressed.Clear();
             Input.touch = null;
-            frame++;
         }
 
         public static void Run(float seconds)
