@@ -90,7 +90,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void StartCoroutine(IEnumerator routine) => Host.Run(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Host.Advance(this, routine);
     }
 
     public class WaitForSeconds
@@ -188,7 +188,7 @@ namespace UnityEngine
             foreach (var body in Live().OfType<Rigidbody2D>()) body.Step();
             foreach (var c in Live()) Call(c, "Update", Any);
             foreach (var r in routines.ToList())
-                if (r.frame < frame && r.until <= Time.time + 1e-4f && routines.Remove(r)) Run(r.owner, r.body);
+                if (r.frame < frame && r.until <= Time.time + 1e-4f && routines.Remove(r)) Advance(r.owner, r.body);
             foreach (var d in destroys.ToList())
                 if (d.time <= Time.time + 1e-4f && destroys.Remove(d)) Remove(d.obj);
             Input.pressed.Clear();
@@ -250,7 +250,8 @@ namespace UnityEngine
             foreach (var c in entered.SelectMany(g => g.components).ToList()) Awake(c);
         }
 
-        internal static void Run(MonoBehaviour owner, IEnumerator body)
+        // Runs a coroutine to its next yield and keeps it until that yield is over.
+        internal static void Advance(MonoBehaviour owner, IEnumerator body)
         {
             if (body.MoveNext())
                 routines.Add(new Routine { owner = owner, body = body, frame = frame, until = Time.time + (body.Current is WaitForSeconds w ? w.seconds : 0) });
