@@ -130,7 +130,7 @@ public class BunkerController : MonoBehaviour
         m_lineRender.enabled = true;
 
         Vector3 mouseLocation = GameObject.Find("Cursor").transform.position;
-        if (m_lineLength > Vector3.Distance(transform.position, mouseLocation))
+        if (m_originalLineLength > Vector3.Distance(transform.position, mouseLocation))
         {
             m_lineLength = Vector3.Distance(transform.position, mouseLocation);
         }

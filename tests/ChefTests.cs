@@ -22,6 +22,15 @@ public class ChefTests : SceneTest
         double toCursor = Math.Atan2(cursor.y - chef.y, cursor.x - chef.x);
         Assert.Equal(toCursor, Math.Atan2(up.y, up.x), 3);
         Assert.Equal(toCursor, Math.Atan2(line[1].y - line[0].y, line[1].x - line[0].x), 3);
+        // A cursor nearer than the line's length shortens the line to it, frame after frame.
+        Input.mousePosition = new Vector3(420, 120);
+        Press("mouse0");
+        for (int frame = 0; frame < 2; frame++)
+        {
+            Host.Frame();
+            line = Get<LineRenderer>("Chef").positions;
+            Assert.Equal(Vector3.Distance(Find("Cursor").transform.position, ChefPosition), Vector3.Distance(line[0], line[1]), 3);
+        }
     }
 
     [Fact]
