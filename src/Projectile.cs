@@ -93,7 +93,6 @@ public class Projectile : MonoBehaviour
         // Only the power-up is destroyed here. The projectile keeps flying.
         if (collider.gameObject.tag == "explosionPowerUp")
         {
-            CalulateBeforeDestroy();
             Destroy(collider.gameObject);
         }
     }

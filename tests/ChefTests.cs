@@ -143,9 +143,14 @@ public class ChefTests : SceneTest
     [Fact]
     public void Power_up_arms_the_explosion_knife_for_one_throw()
     {
-        Host.Enter(Throw(), Find("PowerUp"));
+        var knife = Throw();
+        Host.Enter(knife, Find("PowerUp"));
         Host.Frame();
         Assert.Null(Find("PowerUp"));
+        Assert.Equal(3, Get<GameController>("GameController").BulletCount);
+        Throw();
+        Assert.Equal(1, Count("Knife(Clone)"));
+        Host.Hit(knife, Find("Trap"));
         Host.Send(Find("PickupController"), "GainExplosionKnife");
         Assert.NotNull(Find("ExplosionButton"));
         Host.Send(Find("PickupController"), "EnableExplosionKnief");
