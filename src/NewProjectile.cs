@@ -58,7 +58,10 @@ public class NewProjectile : MonoBehaviour
                 //push back enemy's away from the proejctile
                 Vector3 dir = transform.position - collision.collider.gameObject.transform.position;
                 dir.Normalize();
-                collision.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(-dir * magnitude, ForceMode2D.Impulse);
+                Rigidbody2D body = collision.collider.gameObject.GetComponent<Rigidbody2D>();
+                if (body != null){
+                    body.AddForce(-dir * magnitude, ForceMode2D.Impulse);
+                }
             
                 //Detach projectiles from renderer if the projectile isn't a special projectile(explosive).
                 if (!isSpecialProjectile){

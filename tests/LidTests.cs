@@ -53,6 +53,12 @@ public class LidTests : SceneTest
         Assert.Equal(0, Count("Projectile(Clone)"));
         Press("space");
         Assert.Equal(1, Count("Projectile(Clone)"));
+        // The last wall hit ends it even on a wall without a body to push.
+        var bare = new GameObject("BareWall") { tag = "Wall" };
+        bare.AddComponent<Collider2D>();
+        for (int i = 0; i < 14; i++) Host.Hit(Find("Projectile(Clone)"), bare);
+        Host.Frame();
+        Assert.Equal(0, Count("Projectile(Clone)"));
     }
 
     [Fact]
