@@ -24,11 +24,11 @@ public class ScreenShake : MonoBehaviour
         currentShake -= 1 / shakeDuration * Time.deltaTime;
         currentShake = Mathf.Clamp(currentShake, 0f, 1f);
         // Resetting first stops offsets from piling up frame after frame.
-        beShakedObject.transform.position = initalPosition;
+        beShakedObject.transform.localPosition = initalPosition;
         if (currentShake > 0)
         {
             // The offset scales with currentShake, so the shake fades out.
-            beShakedObject.transform.position += new Vector3(Random.Range(-shakeMagnitude, shakeMagnitude), Random.Range(-shakeMagnitude, shakeMagnitude), 0f) * currentShake;
+            beShakedObject.transform.localPosition += new Vector3(Random.Range(-shakeMagnitude, shakeMagnitude), Random.Range(-shakeMagnitude, shakeMagnitude), 0f) * currentShake;
         }
     }
     // Start is called before the first frame update

@@ -128,6 +128,13 @@ public class LevelTests : SceneTest
         Assert.NotEqual(0, Vector3.Distance(Find("Main Camera").transform.position, new Vector3(0, 0, -10)));
         Host.Run(0.2f);
         Assert.Equal(0, Vector3.Distance(Find("Main Camera").transform.position, new Vector3(0, 0, -10)));
+        // A camera on a moved parent settles back where the parent took it.
+        var rig = new GameObject("Rig");
+        Find("Main Camera").transform.SetParent(rig.transform);
+        rig.transform.position = new Vector3(5, 0);
+        Get<ScreenShake>("GameController").TriggerShake(0.1f, 0.5f);
+        Host.Run(0.2f);
+        Assert.Equal(0, Vector3.Distance(Find("Main Camera").transform.position, new Vector3(5, 0, -10)));
     }
 
     [Fact]
