@@ -19,7 +19,7 @@ public class DestroyWithProjectile : MonoBehaviour
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "Projectile" || collision.gameObject.tag == "Ground")
+        if (!isDeath && (collision.gameObject.tag == "Projectile" || collision.gameObject.tag == "Ground"))
         {
             GameObject.Find("AudioController").GetComponent<AudioController>().PlayOnceAudioByPath("Music/RicoChef_Explosion");
             GetComponent<Animator>().SetBool("isExplosion", true);
