@@ -47,10 +47,9 @@ public class MovingEnemy : MonoBehaviour{
             RigidbodyConstraints2D childOrigConstraints;
             RigidbodyConstraints2D childConstraints = RigidbodyConstraints2D.FreezePositionY;
             childOrigConstraints = RigidbodyConstraints2D.FreezeRotation;
-            // The next line overwrites this, so children end with only y frozen and rotation free.
-            // Every child needs a Rigidbody2D.
+            // Like the parent, children freeze y and rotation. Every child needs a Rigidbody2D.
             childRB.constraints = childOrigConstraints;
-            childRB.constraints = childConstraints;
+            childRB.constraints = childOrigConstraints | childConstraints;
         }
 
     }
