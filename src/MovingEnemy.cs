@@ -35,21 +35,14 @@ public class MovingEnemy : MonoBehaviour{
         rb2d = GetComponent<Rigidbody2D>();
         // The flip timer runs as its own coroutine, reversing direction every `time` seconds.
         StartCoroutine(ChangeDirection());
-        RigidbodyConstraints2D origConstraints;
-        RigidbodyConstraints2D constraints = RigidbodyConstraints2D.FreezePositionY;
-        origConstraints = RigidbodyConstraints2D.FreezeRotation;
         // Freezing y and rotation keeps the patrol level, and gravity cannot pull it off its line.
-        rb2d.constraints = origConstraints | constraints;
+        rb2d.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionY;
 
         foreach (Transform child in transform)
         {
             Rigidbody2D childRB = child.GetComponent<Rigidbody2D>();
-            RigidbodyConstraints2D childOrigConstraints;
-            RigidbodyConstraints2D childConstraints = RigidbodyConstraints2D.FreezePositionY;
-            childOrigConstraints = RigidbodyConstraints2D.FreezeRotation;
             // Like the parent, children freeze y and rotation. Every child needs a Rigidbody2D.
-            childRB.constraints = childOrigConstraints;
-            childRB.constraints = childOrigConstraints | childConstraints;
+            childRB.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionY;
         }
 
     }
