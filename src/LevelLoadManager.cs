@@ -24,7 +24,7 @@ public class LevelLoadManager : MonoBehaviour
     {
         // Checked every frame. Progress N removes lock2 through lock(N+1); for example, 3 removes
         // lock2, lock3 and lock4. At 7 or more all seven go, and below 1 none do.
-        int playerProgress = gameObject.GetComponent<PlayerProgressSave>().GetFarthestLeveL();
+        int playerProgress = gameObject.GetComponent<PlayerProgressSave>().GetFarthestLevel();
         if (playerProgress >= 7)
         {
             Destroy(lock2);

@@ -136,7 +136,7 @@ public class PlayerInput : MonoBehaviour
         }
         
         // Checks if point lies outside the circle
-        bool IsWithInRadius(Vector3 center, float radius, Vector3 point){
+        bool IsOutsideRadius(Vector3 center, float radius, Vector3 point){
             point.z = 0;
             center.z = 0;    // for 2D games only
             if ((point-center).magnitude < radius) {

@@ -23,7 +23,7 @@ public class PlayerProgressSave : MonoBehaviour
     /// <summary>
     /// Returns 0 when nothing has been saved.
     /// </summary>
-    public int GetFarthestLeveL(){
+    public int GetFarthestLevel(){
         return PlayerPrefs.GetInt(LEVEL_KEY, 0);
     }
 
