@@ -47,7 +47,7 @@ public class Projectile : MonoBehaviour
                 m_trail.transform.SetParent(null);
                 m_trail.sortingOrder = 2;
             }
-            CalulateBeforeDestroy();
+            CalculateBeforeDestroy();
             Destroy(gameObject);
         }
     }
@@ -79,12 +79,12 @@ public class Projectile : MonoBehaviour
             collider.gameObject.GetComponent<Rigidbody2D>().AddForce(-dir * magnitude);
             GameObject.Find("GameController").GetComponent<ScreenShake>().TriggerShake(0.15f, 0.15f);
             m_trail.transform.SetParent(null);
-            CalulateBeforeDestroy();
+            CalculateBeforeDestroy();
             Destroy(gameObject);
         }
         
         if(collider.gameObject.tag == "Trap"){
-            CalulateBeforeDestroy();
+            CalculateBeforeDestroy();
             Destroy(gameObject);
         }
     }
@@ -100,7 +100,7 @@ public class Projectile : MonoBehaviour
     /// Decrements GameController's BulletCount and lets the BunkerController fire again. chef comes
     /// from the "player" tag and must carry BunkerController.
     /// </summary>
-    private void CalulateBeforeDestroy(){
+    private void CalculateBeforeDestroy(){
         GameObject.Find("GameController").GetComponent<GameController>().BulletCount--;
         chef.GetComponent<BunkerController>().isPreviousProjectileDestroyed = true;
     }

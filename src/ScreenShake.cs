@@ -10,12 +10,12 @@ public class ScreenShake : MonoBehaviour
     public GameObject beShakedObject;
     public float shakeMagnitude;
     public float currentShake;
-    private Vector3 initalPosition;
-    public void TriggerShake(float newshakeDuration, float newshakeMgnitude)
+    private Vector3 initialPosition;
+    public void TriggerShake(float newShakeDuration, float newShakeMagnitude)
     {
-        shakeDuration = newshakeDuration;
+        shakeDuration = newShakeDuration;
         currentShake = 1.0f;
-        shakeMagnitude = newshakeMgnitude;
+        shakeMagnitude = newShakeMagnitude;
     }
     private void EarthquakeShake()
     {
@@ -24,7 +24,7 @@ public class ScreenShake : MonoBehaviour
         currentShake -= 1 / shakeDuration * Time.deltaTime;
         currentShake = Mathf.Clamp(currentShake, 0f, 1f);
         // Resetting first stops offsets from piling up frame after frame.
-        beShakedObject.transform.localPosition = initalPosition;
+        beShakedObject.transform.localPosition = initialPosition;
         if (currentShake > 0)
         {
             // The offset scales with currentShake, so the shake fades out.
@@ -34,7 +34,7 @@ public class ScreenShake : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        initalPosition = beShakedObject.transform.localPosition;
+        initialPosition = beShakedObject.transform.localPosition;
     }
 
     // Update is called once per frame
