@@ -15,6 +15,6 @@ public class RotatePlatform : MonoBehaviour
     {
         // Orbits center about the z axis at speed degrees per second, frame-rate independent. Its
         // own facing turns with the orbit.
-        transform.RotateAround(center.position, new Vector3(0, 0, 1), speed * Time.deltaTime);
+        transform.RotateAround(center.position, Vector3.forward, speed * Time.deltaTime);
     }
 }
